@@ -70,6 +70,14 @@ public static class Program
 
     public static GameObject Prefab<T>(string tag = "Untagged") where T : Component, new() => new GameObject { tag = tag }.AddComponent<T>().gameObject;
 
+    public static SpawnShot AddSpawnShot()
+    {
+        var spawnShot = Add<SpawnShot>();
+        spawnShot.shot = Prefab<Shoot>();
+        spawnShot.shotSound = spawnShot.gameObject.AddComponent<AudioSource>();
+        return spawnShot;
+    }
+
     static void Build(Scene scene)
     {
         if (scene.name == "MainMenu")
@@ -86,9 +94,7 @@ public static class Program
         ui.hitText = hitText = new Text();
         ui.missText = missText = new Text();
         Add<MenuButton>();
-        var spawnShot = Add<SpawnShot>();
-        spawnShot.shot = Prefab<Shoot>();
-        spawnShot.shotSound = spawnShot.gameObject.AddComponent<AudioSource>();
+        AddSpawnShot();
         stageText = new Text();
         if (scene.name == "Stage1")
         {

@@ -22,14 +22,6 @@ public class GameTests
 
     static void Touch(Component obj, string tag) => obj.gameObject.SendMessage("OnTriggerEnter2D", Program.Add<BoxCollider2D>(tag));
 
-    static SpawnShot Gun()
-    {
-        var gun = Program.Add<SpawnShot>();
-        gun.shot = Program.Prefab<Shoot>();
-        gun.shotSound = gun.gameObject.AddComponent<AudioSource>();
-        return gun;
-    }
-
     [Fact]
     public void MenuFiresEveryThirdFrameAndTakesEachShotOut10sLater()
     {
@@ -56,7 +48,7 @@ public class GameTests
     [Fact]
     public void PauseFreezesShotsAndFiringUntilPressedAgain()
     {
-        Gun();
+        Program.AddSpawnShot();
         var button = Program.Add<MenuButton>();
         Program.Click(300f, 100f);
         var shot = Program.Shots().Single();
@@ -75,7 +67,7 @@ public class GameTests
     [Fact]
     public void ClickFiresFromTheBottomAtItsXButNotOnTheTopBar()
     {
-        var gun = Gun();
+        var gun = Program.AddSpawnShot();
         Program.Click(450f, 100f);
         var shot = Program.Shots().Single();
         Assert.Equal(1.5625f, shot.transform.position.x);
