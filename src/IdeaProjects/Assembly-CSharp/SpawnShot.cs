@@ -31,7 +31,7 @@ public class SpawnShot : MonoBehaviour
 
             if (shootLocation.y < 4.22)
             {
-                GameObject _shotInstance =  (GameObject)Instantiate(shot, new Vector3(mouseLocation, StageDims.y / -1.5f, -10), transform.rotation);
+                Instantiate(shot, new Vector3(mouseLocation, StageDims.y / -1.5f, -10), transform.rotation);
                 shotSound.Play();
             }
 
