@@ -74,9 +74,9 @@ namespace UnityEngine
 
     public class Object
     {
-        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
+        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
         {
-            var prefab = (GameObject)original;
+            var prefab = original as GameObject;
             var copy = new GameObject { tag = prefab.tag, transform = new Transform { position = position, rotation = rotation } };
             foreach (var component in prefab.components)
             {
@@ -85,7 +85,7 @@ namespace UnityEngine
                 copy.components.Add(clone);
             }
             PlayerLoop.objects.Add(copy);
-            return copy;
+            return copy as T;
         }
 
         public static void Destroy(Object obj, float t = 0f) => PlayerLoop.destroys.Add(((GameObject)obj, Time.time + t));

@@ -40,13 +40,13 @@ public class EnemySpawn : MonoBehaviour
         Debug.Log(angle);
         if (number == 0)
 
-            enemySpawn = (GameObject)Instantiate(enemy0, new Vector2(Random.Range(StageDims.x / -2f, StageDims.x / 2f), Random.Range(StageDims.y / -2f, StageDims.y / 2f)), Quaternion.Euler(0, 0, angle));
+            enemySpawn = Instantiate(enemy0, new Vector2(Random.Range(StageDims.x / -2f, StageDims.x / 2f), Random.Range(StageDims.y / -2f, StageDims.y / 2f)), Quaternion.Euler(0, 0, angle));
         else if (number == 1)
-            enemySpawn = (GameObject)Instantiate(enemy1, new Vector2(Random.Range(StageDims.x / -2f, StageDims.x / 2f), Random.Range(StageDims.y / -2f, StageDims.y / 2f)), Quaternion.Euler(0, 0, angle));
+            enemySpawn = Instantiate(enemy1, new Vector2(Random.Range(StageDims.x / -2f, StageDims.x / 2f), Random.Range(StageDims.y / -2f, StageDims.y / 2f)), Quaternion.Euler(0, 0, angle));
         else if (number == 2)
-            enemySpawn = (GameObject)Instantiate(enemy2, new Vector2(Random.Range(StageDims.x / -2f, StageDims.x / 2f), Random.Range(StageDims.y / -2f, StageDims.y / 2f)), Quaternion.Euler(0, 0, angle));
+            enemySpawn = Instantiate(enemy2, new Vector2(Random.Range(StageDims.x / -2f, StageDims.x / 2f), Random.Range(StageDims.y / -2f, StageDims.y / 2f)), Quaternion.Euler(0, 0, angle));
         else if (number == 3)
-            enemySpawn = (GameObject)Instantiate(enemy3, new Vector2(Random.Range(StageDims.x / -2f, StageDims.x / 2f), Random.Range(StageDims.y / -2f, StageDims.y / 2f)), Quaternion.Euler(0, 0, angle));
+            enemySpawn = Instantiate(enemy3, new Vector2(Random.Range(StageDims.x / -2f, StageDims.x / 2f), Random.Range(StageDims.y / -2f, StageDims.y / 2f)), Quaternion.Euler(0, 0, angle));
 
     }
 

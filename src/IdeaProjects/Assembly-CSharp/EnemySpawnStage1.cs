@@ -40,13 +40,13 @@ public class EnemySpawnStage1 : MonoBehaviour
         Debug.Log(angle);
         if (number == 0)
 
-            enemySpawn = (GameObject)Instantiate(enemy, new Vector2(Random.Range(StageDims.x / -2f, StageDims.x / 2f), Random.Range(StageDims.y / -2f, StageDims.y / 2f)), Quaternion.Euler(0, 0, angle));
+            enemySpawn = Instantiate(enemy, new Vector2(Random.Range(StageDims.x / -2f, StageDims.x / 2f), Random.Range(StageDims.y / -2f, StageDims.y / 2f)), Quaternion.Euler(0, 0, angle));
         else if (number == 1)
-            enemySpawn = (GameObject)Instantiate(triangle, new Vector2(Random.Range(StageDims.x / -2f, StageDims.x / 2f), Random.Range(StageDims.y / -2f, StageDims.y / 2f)), Quaternion.Euler(0, 0, angle));
+            enemySpawn = Instantiate(triangle, new Vector2(Random.Range(StageDims.x / -2f, StageDims.x / 2f), Random.Range(StageDims.y / -2f, StageDims.y / 2f)), Quaternion.Euler(0, 0, angle));
         else if (number == 2)
-            enemySpawn = (GameObject)Instantiate(circle, new Vector2(Random.Range(StageDims.x / -2f, StageDims.x / 2f), Random.Range(StageDims.y / -2f, StageDims.y / 2f)), Quaternion.Euler(0, 0, angle));
+            enemySpawn = Instantiate(circle, new Vector2(Random.Range(StageDims.x / -2f, StageDims.x / 2f), Random.Range(StageDims.y / -2f, StageDims.y / 2f)), Quaternion.Euler(0, 0, angle));
         else if (number == 3)
-            enemySpawn = (GameObject)Instantiate(rect, new Vector2(Random.Range(StageDims.x / -2f, StageDims.x / 2f), Random.Range(StageDims.y / -2f, StageDims.y / 2f)), Quaternion.Euler(0, 0, angle));
+            enemySpawn = Instantiate(rect, new Vector2(Random.Range(StageDims.x / -2f, StageDims.x / 2f), Random.Range(StageDims.y / -2f, StageDims.y / 2f)), Quaternion.Euler(0, 0, angle));
 
     }
 

@@ -31,7 +31,7 @@ public class SpawnShotMainMenu : MonoBehaviour
         {
             if(!last2)
             {
-                GameObject _shotInstance = (GameObject)Instantiate(shot, new Vector3(random, StageDims.y / -1.5f, -10), transform.rotation);
+                GameObject _shotInstance = Instantiate(shot, new Vector3(random, StageDims.y / -1.5f, -10), transform.rotation);
                 Destroy(_shotInstance, 10);
                 last = true;
                 last2 = true;
